@@ -132,7 +132,6 @@ public unsafe class DearImguiSharpTests
         *(VkSurfaceFormatKHR.__Internal*) format.__Instance = new VkSurfaceFormatKHR.__Internal
         {
             format = VkFormat.VK_FORMAT_B8G8R8A8_UNORM,
-            colorSpace = VkColorSpaceKHR.VK_COLOR_SPACE_SRGB_NONLINEAR_KHR,
         };
         var copy = new VkSurfaceFormatKHR(format);
         Assert.NotEqual(format.__Instance, copy.__Instance);

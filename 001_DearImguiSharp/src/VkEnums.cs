@@ -13,6 +13,5 @@ namespace DearImguiSharp
     /// </summary>
     public enum VkColorSpaceKHR
     {
-        VK_COLOR_SPACE_SRGB_NONLINEAR_KHR = 0,
     }
 }
