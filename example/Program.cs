@@ -68,10 +68,12 @@ static unsafe void NativeJobs()
 
     using var depthStencil = new VkClearDepthStencilValue();
     *(VkClearDepthStencilValue.__Internal*) depthStencil.__Instance = new VkClearDepthStencilValue.__Internal { depth = 1f, stencil = 255 };
-    var clear = new VkClearValue { DepthStencil = depthStencil };
+    var clear = new VkClearValue { Color = colour };
+    var copiedColour = new VkClearValue(clear).Color;
+    clear.DepthStencil = depthStencil;
     using var copied = new VkClearValue(clear).DepthStencil;
     var read = (VkClearDepthStencilValue.__Internal*) copied.__Instance;
-    Console.WriteLine($"J4 clear value copy: depth {read->depth}, stencil {read->stencil}");
+    Console.WriteLine($"J4 clear value copy: colour {string.Join(' ', copiedColour.Float32)}, depth {read->depth}, stencil {read->stencil}");
 
     var format = new VkSurfaceFormatKHR();
     *(VkSurfaceFormatKHR.__Internal*) format.__Instance = new VkSurfaceFormatKHR.__Internal { format = VkFormat.VK_FORMAT_B8G8R8A8_UNORM };

@@ -119,6 +119,20 @@ public unsafe class DearImguiSharpTests
     }
 
     [Fact]
+    public void ClearValueColourCopiesNativelyAndOverlaysDepthStencil()
+    {
+        var value = new VkClearValue { Color = new VkClearColorValue { Float32 = new[] { 0.1f, 0.2f, 0.3f, 1f } } };
+        Assert.Equal(new[] { 0.1f, 0.2f, 0.3f, 1f }, new VkClearValue(value).Color.Float32);
+
+        using var depthStencil = new VkClearDepthStencilValue();
+        *(VkClearDepthStencilValue.__Internal*) depthStencil.__Instance = new VkClearDepthStencilValue.__Internal { depth = 0.5f, stencil = 7 };
+        value.DepthStencil = depthStencil;
+        var colour = value.Color;
+        Assert.Equal(new[] { 0.5f, 0.3f, 1f }, new[] { colour.Float32[0], colour.Float32[2], colour.Float32[3] });
+        Assert.Equal(7u, colour.Uint32[1]);
+    }
+
+    [Fact]
     public void ClearValueDepthStencilRefusesNull()
     {
         var value = new VkClearValue();

@@ -4,15 +4,10 @@ using System.Security;
 
 namespace DearImguiSharp
 {
-    /// <summary>
-    /// The Color field is separate from __instance and is not synchronised with it.
-    /// </summary>
     public unsafe struct VkClearValue
     {
         private __Internal __instance;
         internal __Internal __Instance { get { return __instance; } }
-
-        public VkClearColorValue Color;
 
         internal static VkClearValue __CreateInstance(IntPtr native, bool skipVTables = false)
         {
@@ -44,6 +39,19 @@ namespace DearImguiSharp
             {
                 var __ptr = new IntPtr(&__arg0);
                 __Internal.cctor(new IntPtr(__instancePtr), (IntPtr) __ptr);
+            }
+        }
+
+        public VkClearColorValue Color
+        {
+            get
+            {
+                return VkClearColorValue.__CreateInstance(__instance.color);
+            }
+            
+            set
+            {
+                __instance.color = value.__Instance;
             }
         }
 
