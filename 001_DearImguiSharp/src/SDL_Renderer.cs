@@ -92,5 +92,14 @@ namespace DearImguiSharp
                 return;
             __Instance = new global::System.IntPtr(native);
         }
+
+        ~SDL_Renderer()
+        {
+            // Only the block copied by the struct-copy constructor is freed; borrowed pointers stay.
+            if (!__ownsNativeInstance)
+                return;
+            NativeToManagedMap.TryRemove(__Instance, out _);
+            Marshal.FreeHGlobal(__Instance);
+        }
     }
 }
