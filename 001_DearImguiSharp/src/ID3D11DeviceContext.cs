@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Security;
-using DearImguiSharp;
 
 namespace DearImguiSharp
 {
@@ -105,7 +104,7 @@ namespace DearImguiSharp
         /// </summary>
         public static implicit operator ID3D11DeviceContext(void* b)
         {
-            return new global::DearImguiSharp.ID3D11DeviceContext((void*) b);
+            return new global::DearImguiSharp.ID3D11DeviceContext(b);
         }
     }
 }

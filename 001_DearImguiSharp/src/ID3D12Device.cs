@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Security;
-using DearImguiSharp;
 
 namespace DearImguiSharp
 {
@@ -103,7 +102,7 @@ namespace DearImguiSharp
         /// </summary>
         public static implicit operator ID3D12Device(void* b)
         {
-            return new global::DearImguiSharp.ID3D12Device((void*) b);
+            return new global::DearImguiSharp.ID3D12Device(b);
         }
     }
 }

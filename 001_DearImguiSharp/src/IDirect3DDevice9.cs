@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Security;
-using DearImguiSharp;
 
 namespace DearImguiSharp
 {
@@ -107,7 +106,7 @@ namespace DearImguiSharp
         /// </summary>
         public static implicit operator IDirect3DDevice9(void* b)
         {
-            return new global::DearImguiSharp.IDirect3DDevice9((void*) b);
+            return new global::DearImguiSharp.IDirect3DDevice9(b);
         }
     }
 }

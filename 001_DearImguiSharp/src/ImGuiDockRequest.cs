@@ -39,7 +39,7 @@ namespace DearImguiSharp
             if (native == IntPtr.Zero)
                 return null;
             if (__TryGetNativeToManagedMapping(native, out var managed))
-                return (ImGuiDockRequest) managed;
+                return managed;
             var result = __CreateInstance(native, skipVTables);
             if (saveInstance)
                 __RecordNativeToManagedMapping(native, result);

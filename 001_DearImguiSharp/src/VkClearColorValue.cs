@@ -41,8 +41,7 @@ namespace DearImguiSharp
             var __arg0 = _0.__Instance;
             fixed (__Internal* __instancePtr = &__instance)
             {
-                var __ptr = new IntPtr(&__arg0);
-                __Internal.cctor(new IntPtr(__instancePtr), (IntPtr) __ptr);
+                __Internal.cctor(new IntPtr(__instancePtr), new IntPtr(&__arg0));
             }
         }
 
@@ -70,8 +69,7 @@ namespace DearImguiSharp
                     {
                         for (var __i0 = 0; __i0 < 4; __i0++)
                         {
-                            var __element = value[__i0];
-                            __ptr[__i0] = __element;
+                            __ptr[__i0] = value[__i0];
                         }
                     }
                 }
@@ -96,8 +94,7 @@ namespace DearImguiSharp
                     {
                         for (var __i0 = 0; __i0 < 4; __i0++)
                         {
-                            var __element = value[__i0];
-                            __ptr[__i0] = __element;
+                            __ptr[__i0] = value[__i0];
                         }
                     }
                 }
@@ -122,8 +119,7 @@ namespace DearImguiSharp
                     {
                         for (var __i0 = 0; __i0 < 4; __i0++)
                         {
-                            var __element = value[__i0];
-                            __ptr[__i0] = __element;
+                            __ptr[__i0] = value[__i0];
                         }
                     }
                 }

@@ -37,8 +37,7 @@ namespace DearImguiSharp
             var __arg0 = _0.__Instance;
             fixed (__Internal* __instancePtr = &__instance)
             {
-                var __ptr = new IntPtr(&__arg0);
-                __Internal.cctor(new IntPtr(__instancePtr), (IntPtr) __ptr);
+                __Internal.cctor(new IntPtr(__instancePtr), new IntPtr(&__arg0));
             }
         }
 

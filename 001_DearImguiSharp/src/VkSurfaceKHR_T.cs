@@ -41,7 +41,7 @@ namespace DearImguiSharp
             if (native == IntPtr.Zero)
                 return null;
             if (__TryGetNativeToManagedMapping(native, out var managed))
-                return (VkSurfaceKHR_T) managed;
+                return managed;
             var result = __CreateInstance(native, skipVTables);
             if (saveInstance)
                 __RecordNativeToManagedMapping(native, result);

@@ -40,7 +40,7 @@ namespace DearImguiSharp
             if (native == IntPtr.Zero)
                 return null;
             if (__TryGetNativeToManagedMapping(native, out var managed))
-                return (VkSwapchainKHR_T) managed;
+                return managed;
             var result = __CreateInstance(native, skipVTables);
             if (saveInstance)
                 __RecordNativeToManagedMapping(native, result);
